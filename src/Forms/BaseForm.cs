@@ -18,7 +18,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Forms
         string formText = Common.FORM_TITLETEXT;
         FormStartPosition formStartPosition = FormStartPosition.CenterScreen;
         Color formBackColor = System.Drawing.ColorTranslator.FromHtml("#15181A");
-        Icon formIcon = Resources.taskbar_icon_new;
+        Icon formIcon = Properties.Resources.taskbar_icon_new;
         bool isMinimizeBox = true;
         
         public BaseForm()

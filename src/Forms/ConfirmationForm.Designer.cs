@@ -2,7 +2,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Torritix.Services.PHome.AutoUpdate.CustomControls;
 using Torritix.Services.PHome.AutoUpdate.Classes;
-using Torritix.Services.PHome.AutoUpdate.Helpers;
 using Torritix.Services.PHome.AutoUpdate.Properties;
 using Torritix.Services.PHome.AutoUpdate.Resources;
 using System;

@@ -191,7 +191,12 @@ namespace Torritix.Services.PHome.AutoUpdate.Forms
                 {
                     dialogForm.Focus();
                     dialogForm.BringToFront();
-                    dialogForm.TopLevel = true;
+                    // Only when needed: under Mono, setting it on a form whose handle exists
+                    // (the dialogs measure their texts) shows the form, and ShowDialog then throws.
+                    if (!dialogForm.TopLevel)
+                    {
+                        dialogForm.TopLevel = true;
+                    }
                     // Passing the hidden form as owner keeps the dialog modal to this process.
                     dialogResult = dialogForm.ShowDialog(this);
                 }
