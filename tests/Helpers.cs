@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using ICSharpCode.SharpZipLib.GZip;
 using ICSharpCode.SharpZipLib.Tar;
 using Microsoft.Win32;
-using Xunit;
-
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Torritix.Services.PHome.AutoUpdate.Tests
 {
@@ -25,6 +21,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Tests
         public readonly string Root = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         public readonly List<string> Requests = new List<string>();
         private readonly TcpListener listener;
+        private volatile bool stopped;
 
         public FileServer(int port)
         {
@@ -42,39 +39,44 @@ namespace Torritix.Services.PHome.AutoUpdate.Tests
 
         private void Serve()
         {
-            try
+            while (!stopped)
             {
-                while (true)
+                try
                 {
                     using (TcpClient client = listener.AcceptTcpClient())
-                    using (NetworkStream stream = client.GetStream())
                     {
-                        StreamReader reader = new StreamReader(stream, Encoding.ASCII);
-                        string request = reader.ReadLine();
-                        while (!string.IsNullOrEmpty(reader.ReadLine()))
-                        {
-                        }
-                        lock (Requests)
-                        {
-                            Requests.Add(request);
-                        }
-                        string file = Path.Combine(Root, new Uri(new Uri("http://127.0.0.1/"), request.Split(' ')[1]).AbsolutePath.Trim('/'));
-                        byte[] body = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
-                        string status = File.Exists(file) || Directory.Exists(file) ? "200 OK" : "404 Not Found";
-                        byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
-                        stream.Write(head, 0, head.Length);
-                        stream.Write(body, 0, body.Length);
+                        Answer(client.GetStream());
                     }
                 }
+                catch (Exception)
+                {
+                    // Stopped, or a broken request: the loop tells which.
+                }
             }
-            catch (Exception)
+        }
+
+        private void Answer(NetworkStream stream)
+        {
+            StreamReader reader = new StreamReader(stream, Encoding.ASCII);
+            string request = reader.ReadLine();
+            while (!string.IsNullOrEmpty(reader.ReadLine()))
             {
-                // Stopped.
             }
+            lock (Requests)
+            {
+                Requests.Add(request);
+            }
+            string file = Path.Combine(Root, new Uri(new Uri("http://127.0.0.1/"), request.Split(' ')[1]).AbsolutePath.Trim('/'));
+            byte[] body = File.Exists(file) ? File.ReadAllBytes(file) : new byte[0];
+            string status = File.Exists(file) || Directory.Exists(file) ? "200 OK" : "404 Not Found";
+            byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 " + status + "\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
+            stream.Write(head, 0, head.Length);
+            stream.Write(body, 0, body.Length);
         }
 
         public void Dispose()
         {
+            stopped = true;
             listener.Stop();
         }
     }
@@ -192,12 +194,12 @@ namespace Torritix.Services.PHome.AutoUpdate.Tests
     }
 
     /// <summary>
-    /// Runs a public static method of the tests in an app domain of its own, so that UpdateUtil
+    /// Runs a method of Scenarios in an app domain of its own, so that UpdateUtil
     /// starts a fresh run there; a configuration file may replace the tests' own.
     /// </summary>
     public static class Isolated
     {
-        public static object Run(string method, string configurationFile = null, params object[] args)
+        public static object Run(string method, string configurationFile = null)
         {
             AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
             setup.ConfigurationFile = configurationFile ?? setup.ConfigurationFile;
@@ -205,7 +207,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Tests
             try
             {
                 Runner runner = (Runner)domain.CreateInstanceAndUnwrap(typeof(Runner).Assembly.FullName, typeof(Runner).FullName);
-                return runner.Invoke(method, args);
+                return runner.Invoke(method);
             }
             finally
             {
@@ -215,9 +217,9 @@ namespace Torritix.Services.PHome.AutoUpdate.Tests
 
         public class Runner : MarshalByRefObject
         {
-            public object Invoke(string method, object[] args)
+            public object Invoke(string method)
             {
-                return typeof(Scenarios).GetMethod(method).Invoke(null, args);
+                return typeof(Scenarios).GetMethod(method).Invoke(null, null);
             }
         }
     }

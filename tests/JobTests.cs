@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Resources;
 using System.Text;
 using System.Windows.Forms;
@@ -172,7 +171,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Tests
             Assert.Contains(marker, File.ReadAllText(Path.Combine(logDir, "AutoUpdate-log-file.txt")));
         }
 
-        public static string Text(string resources, string name)
+        private static string Text(string resources, string name)
         {
             return new ResourceManager("Torritix.Services.PHome.AutoUpdate.Resources." + resources, typeof(UpdateUtil).Assembly).GetString(name);
         }

@@ -38,9 +38,10 @@ namespace Torritix.Services.PHome.Log
         {
             string directory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "SupportAssist");
             Directory.CreateDirectory(directory);
-            // Other app domains of the process (and readers) may open the file as well.
+            // An app domain that the program did not start has no entry assembly.
             Assembly program = Assembly.GetEntryAssembly() ?? typeof(Logger).Assembly;
             string path = Path.Combine(directory, program.GetName().Name + "-log-file.txt");
+            // Other app domains of the process, and readers, may open the file as well.
             writer = new StreamWriter(new FileStream(path, FileMode.Append, FileAccess.Write, FileShare.ReadWrite));
             writer.AutoFlush = true;
         }
