@@ -52,9 +52,10 @@ sleep 1
 
 export MONO_REGISTRY_PATH=$run/registry PATH=$run/bin:$PATH
 cd "$top/src/bin/Debug/net48"
+start=$(date '+%Y-%m-%d %H:%M:%S')
 if [ -n "${DISPLAY:-}" ]; then mono AutoUpdate.exe || true; else xvfb-run -a mono AutoUpdate.exe || true; fi
 
 echo "SupportAssist service state after the run:"
 python3 -c 'import urllib.request; print(urllib.request.urlopen("http://127.0.0.1:18089/").read().decode())'
-echo "Log copied into LogDir ($run/logs):"
-cat "$run/logs/AutoUpdate-log-file.txt"
+echo "This run's part of the log copied into LogDir ($run/logs):"
+awk -v start="$start" 'shown || $1 " " $2 >= start { shown = 1; print }' "$run/logs/AutoUpdate-log-file.txt"

@@ -65,6 +65,8 @@ namespace Torritix.Services.PHome.Log
             }
             lock (writer)
             {
+                // Another handle (another app domain's logger) may have written since.
+                writer.BaseStream.Seek(0, SeekOrigin.End);
                 writer.WriteLine("{0:yyyy-MM-dd HH:mm:ss.fff} [{1}] {2}: {3}", DateTime.Now, level, source, message);
             }
         }
