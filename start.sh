@@ -58,4 +58,4 @@ if [ -n "${DISPLAY:-}" ]; then mono AutoUpdate.exe || true; else xvfb-run -a mon
 echo "SupportAssist service state after the run:"
 python3 -c 'import urllib.request; print(urllib.request.urlopen("http://127.0.0.1:18089/").read().decode())'
 echo "This run's part of the log copied into LogDir ($run/logs):"
-awk -v start="$start" 'shown || $1 " " $2 >= start { shown = 1; print }' "$run/logs/AutoUpdate-log-file.txt"
+awk -v start="$start" 'shown || (/^[0-9]/ && $1 " " $2 >= start) { shown = 1; print }' "$run/logs/AutoUpdate-log-file.txt"
