@@ -20,7 +20,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
     {
         #region Private Variable declaration
 
-        private static int? _timeout = 1800000;
+        private static int? _timeout;
 
         private Logger _log;
 
