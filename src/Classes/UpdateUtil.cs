@@ -878,9 +878,9 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                         {
                             bool _deleteFlag = true;
 
-                            foreach (var dirfile in directoryInfo.GetFiles())
+                            foreach (var dirfile in dir.GetFiles())
                             {
-                                if (IsFileLocked(dirfile))
+                                if (!IsFileLocked(dirfile))
                                 {
                                     dirfile.Delete();
                                 }
