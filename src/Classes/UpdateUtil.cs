@@ -984,17 +984,21 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
             string dsetUninstallKey = null;
             try
             {
-                RegistryKey registryKey = Settings.GetInstance().UnInstallKey;                
-                // The first Uninstall subkey whose DisplayName contains the name wins. The key
-                // name, typically a product code, is passed to msiexec /X.
-                foreach (string keyName in registryKey.GetSubKeyNames())
-                {                    
-                    RegistryKey subKey = registryKey.OpenSubKey(keyName);                    
-                    String displayName = (String)subKey.GetValue(UninstallDisplayName);
-                    if (displayName != null && displayName.Contains(DSETUninstallName))
+                using (RegistryKey registryKey = Settings.GetInstance().UnInstallKey)
+                {
+                    // The first Uninstall subkey whose DisplayName contains the name wins. The key
+                    // name, typically a product code, is passed to msiexec /X.
+                    foreach (string keyName in registryKey.GetSubKeyNames())
                     {
-                        dsetUninstallKey = keyName;
-                        break;
+                        using (RegistryKey subKey = registryKey.OpenSubKey(keyName))
+                        {
+                            String displayName = (String)subKey.GetValue(UninstallDisplayName);
+                            if (displayName != null && displayName.Contains(DSETUninstallName))
+                            {
+                                dsetUninstallKey = keyName;
+                                break;
+                            }
+                        }
                     }
                 }
                 // If no subkey matched, the key stays null and msiexec receives "/X  /qn".
@@ -1018,15 +1022,19 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
             string lassoUninstallKey = null;
             try
             {
-                RegistryKey registryKey = Settings.GetInstance().UnInstallKey;                
-                foreach (string keyName in registryKey.GetSubKeyNames())
+                using (RegistryKey registryKey = Settings.GetInstance().UnInstallKey)
                 {
-                    RegistryKey subKey = registryKey.OpenSubKey(keyName);
-                    String displayName = (String)subKey.GetValue(UninstallDisplayName);
-                    if (displayName != null && displayName.Contains(LassoUninstallName))
+                    foreach (string keyName in registryKey.GetSubKeyNames())
                     {
-                        lassoUninstallKey = keyName;
-                        break;
+                        using (RegistryKey subKey = registryKey.OpenSubKey(keyName))
+                        {
+                            String displayName = (String)subKey.GetValue(UninstallDisplayName);
+                            if (displayName != null && displayName.Contains(LassoUninstallName))
+                            {
+                                lassoUninstallKey = keyName;
+                                break;
+                            }
+                        }
                     }
                 }
                 unInstallParameters = "/X " + lassoUninstallKey + " /qn";
