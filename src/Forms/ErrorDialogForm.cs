@@ -130,11 +130,10 @@ namespace Torritix.Services.PHome.AutoUpdate.Forms
                 sizeLbl = g.MeasureString(lbl.Text, lbl.Font, 495);
             }
             this.picUpdate.Visible = this.lblInfo6.Visible = true;
-            // The icon sits 2 pixels past the label text and lblInfo6 22 pixels past it, leaving
-            // 20 pixels for the 25-pixel-wide icon; for a 150-pixel label at X=4, icon at 156 and
-            // text at 176.
+            // The icon sits 2 pixels past the label text and lblInfo6 follows the icon; for a
+            // 150-pixel label at X=4, icon at 156 and, with the 25-pixel-wide icon, text at 181.
             this.picUpdate.Location = new Point((lbl.Location.X + (Convert.ToInt32(sizeLbl.Width) + 2)), lbl.Location.Y);
-            this.lblInfo6.Location = new Point((lbl.Location.X + (Convert.ToInt32(sizeLbl.Width) + 22)), lbl.Location.Y); 
+            this.lblInfo6.Location = new Point((this.picUpdate.Location.X + this.picUpdate.Width), lbl.Location.Y); 
         }
         private void BtnClose_Click(object sender, EventArgs e)
         {
