@@ -9,7 +9,6 @@ using Torritix.Services.PHome.AutoUpdateParser;
 using Torritix.Services.PHome.AutoUpdateParser.Model;
 using Torritix.Services.PHome.Log;
 using DownloadManager;
-using Model = Torritix.Services.PHome.AutoUpdateParser.Model;
 
 
 
@@ -101,8 +100,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
             {
                 if (_softwareVersionAvailable == null)
                 {
-                    string[] dsetAvailVersion = new string[] { ((Model.Version)dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0]).MajorVersion, ((Model.Version)dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0]).MinorVersion, ((Model.Version)dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0]).BuildNumber, ((Model.Version)dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0]).Revision };
-                        _softwareVersionAvailable= dsetAvailVersion;
+                    _softwareVersionAvailable = new string[] { dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].MajorVersion, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].MinorVersion, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].BuildNumber, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].Revision };
                 }
                 _log.LogEvent(typeof(SetupPackage).Name, LogLevel.Info, "Dset Latest version Available :" + string.Join(".", _softwareVersionAvailable));
                 _ds = Torritix.Services.PHome.AutoUpdate.AutoUpdate.GetSoftwareBundle(_downloadPath, _catalogFileName, _softwareVersionAvailable);
@@ -124,8 +122,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
             {
                 if (_softwareVersionAvailable == null)
                 {
-                    string[] lassoAvailVersion = new string[] { ((Model.Version)dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0]).MajorVersion, ((Model.Version)dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0]).MinorVersion, ((Model.Version)dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0]).BuildNumber, ((Model.Version)dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0]).Revision };
-                    _softwareVersionAvailable = lassoAvailVersion;
+                    _softwareVersionAvailable = new string[] { dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].MajorVersion, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].MinorVersion, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].BuildNumber, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].Revision };
                 }
                 _log.LogEvent(typeof(SetupPackage).Name, LogLevel.Info, "Lasso Latest version Available :" + string.Join(".", _softwareVersionAvailable));
                 _ds = Torritix.Services.PHome.AutoUpdate.AutoUpdate.GetSoftwareBundle(_downloadPath, _catalogFileName, _softwareVersionAvailable);
@@ -144,8 +141,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
         {
             try
             {
-                        string[] lassoAvailVersion = new string[] { ((Model.Version)dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0]).MajorVersion, ((Model.Version)dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0]).MinorVersion, ((Model.Version)dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0]).BuildNumber, ((Model.Version)dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0]).Revision };
-                        _softwareVersionAvailable = lassoAvailVersion;
+                _softwareVersionAvailable = new string[] { dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].MajorVersion, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].MinorVersion, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].BuildNumber, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].Revision };
                 _log.LogEvent(typeof(SetupPackage).Name, LogLevel.Debug, "Installed version: " + string.Join(".", _softwareVersionInstalled) + ", Available Lasso version: " + string.Join(".", _softwareVersionAvailable));
                 return VerifyVersion.isHigherVersion(_softwareVersionInstalled, _softwareVersionAvailable);
             }
@@ -161,8 +157,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
         {
             try
             {
-                    string[] dsetAvailVersion = new string[] { ((Model.Version)dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0]).MajorVersion, ((Model.Version)dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0]).MinorVersion, ((Model.Version)dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0]).BuildNumber, ((Model.Version)dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0]).Revision };
-                        _softwareVersionAvailable = dsetAvailVersion;
+                _softwareVersionAvailable = new string[] { dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].MajorVersion, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].MinorVersion, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].BuildNumber, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].Revision };
                 
                 _log.LogEvent(typeof(SetupPackage).Name, LogLevel.Debug, "Installed version: " + string.Join(".", _softwareVersionInstalled) + ", Available DSET version: " + string.Join(".", _softwareVersionAvailable));
                 return VerifyVersion.isHigherVersion(_softwareVersionInstalled, _softwareVersionAvailable);
@@ -188,9 +183,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
             
             DownloadManager.DownloadManager downLoader = new DownloadManager.DownloadManager();
 
-            WebExceptionStatus status = downLoader.DownLoad(softwareDownloadPath, _softwareBuildPath);
-
-            return status;
+            return downLoader.DownLoad(softwareDownloadPath, _softwareBuildPath);
         }
 
         /// <summary>Verifies the checksums of the files with the newly parsed checksums</summary>
@@ -293,8 +286,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                 bool versionSupported = false;
                 foreach (var version in _ds.SoftwareBundles[0].product.tgtOSType[0].SupportedVersions)
                 {
-                    string[] omeAvailVersion = new string[] { ((Model.Version)version).MajorVersion, ((Model.Version)version).MinorVersion, ((Model.Version)version).BuildNumber, ((Model.Version)version).Revision };
-                    _softwareVersionAvailable = omeAvailVersion;
+                    _softwareVersionAvailable = new string[] { version.MajorVersion, version.MinorVersion, version.BuildNumber, version.Revision };
                     _log.LogEvent(typeof(SetupPackage).Name, LogLevel.Debug, "Installed version: " + string.Join(".", _softwareVersionInstalled) + ", Available version: " + string.Join(".", _softwareVersionAvailable));
                     int returnValue = VerifyVersion.isHigherVersion(_softwareVersionInstalled, _softwareVersionAvailable);
                     if (returnValue == 0)
