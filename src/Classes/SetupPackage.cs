@@ -94,13 +94,13 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
 
         /// <summary>Parses the Dset software bundle from the catalog file</summary>
         /// <returns>Boolean; True if parsing is successful; false otherwise</returns>
-        public bool ParseLatestDsetVersion(TorritixSoftware dsforOme)
+        public bool ParseLatestDsetVersion(TorritixSoftware dsaForOme)
         {
             try
             {
                 if (_softwareVersionAvailable == null)
                 {
-                    _softwareVersionAvailable = new string[] { dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].MajorVersion, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].MinorVersion, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].BuildNumber, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].Revision };
+                    _softwareVersionAvailable = new string[] { dsaForOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].MajorVersion, dsaForOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].MinorVersion, dsaForOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].BuildNumber, dsaForOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].Revision };
                 }
                 _log.LogEvent(typeof(SetupPackage).Name, LogLevel.Info, "Dset Latest version Available :" + string.Join(".", _softwareVersionAvailable));
                 _ds = Torritix.Services.PHome.AutoUpdate.AutoUpdate.GetSoftwareBundle(_downloadPath, _catalogFileName, _softwareVersionAvailable);
@@ -116,13 +116,13 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
 
         /// <summary>Parses the Lasso software bundle from the catalog file</summary>
         /// <returns>Boolean; True if parsing is successful; false otherwise</returns>
-        public bool ParseLatestLassoVersion(TorritixSoftware dsforOme)
+        public bool ParseLatestLassoVersion(TorritixSoftware dsaForOme)
         {
             try
             {
                 if (_softwareVersionAvailable == null)
                 {
-                    _softwareVersionAvailable = new string[] { dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].MajorVersion, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].MinorVersion, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].BuildNumber, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].Revision };
+                    _softwareVersionAvailable = new string[] { dsaForOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].MajorVersion, dsaForOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].MinorVersion, dsaForOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].BuildNumber, dsaForOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].Revision };
                 }
                 _log.LogEvent(typeof(SetupPackage).Name, LogLevel.Info, "Lasso Latest version Available :" + string.Join(".", _softwareVersionAvailable));
                 _ds = Torritix.Services.PHome.AutoUpdate.AutoUpdate.GetSoftwareBundle(_downloadPath, _catalogFileName, _softwareVersionAvailable);
@@ -137,11 +137,11 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
         }
 
         /// <summary>compare the installed and available lasso versions</summary>
-        public int CompareInstalledAndLatestLassoVersion(TorritixSoftware dsforOme)
+        public int CompareInstalledAndLatestLassoVersion(TorritixSoftware dsaForOme)
         {
             try
             {
-                _softwareVersionAvailable = new string[] { dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].MajorVersion, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].MinorVersion, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].BuildNumber, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].Revision };
+                _softwareVersionAvailable = new string[] { dsaForOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].MajorVersion, dsaForOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].MinorVersion, dsaForOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].BuildNumber, dsaForOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[2].Versions[0].Revision };
                 _log.LogEvent(typeof(SetupPackage).Name, LogLevel.Debug, "Installed version: " + string.Join(".", _softwareVersionInstalled) + ", Available Lasso version: " + string.Join(".", _softwareVersionAvailable));
                 return VerifyVersion.isHigherVersion(_softwareVersionInstalled, _softwareVersionAvailable);
             }
@@ -153,11 +153,11 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
         }
 
         /// <summary>compare the installed and available Dset versions</summary>
-        public int CompareInstalledAndLatestDsetVersion(TorritixSoftware dsforOme)
+        public int CompareInstalledAndLatestDsetVersion(TorritixSoftware dsaForOme)
         {
             try
             {
-                _softwareVersionAvailable = new string[] { dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].MajorVersion, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].MinorVersion, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].BuildNumber, dsforOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].Revision };
+                _softwareVersionAvailable = new string[] { dsaForOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].MajorVersion, dsaForOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].MinorVersion, dsaForOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].BuildNumber, dsaForOme.SoftwareBundles[0].product.tgtOSType[0].DependsOnProducts[1].Versions[0].Revision };
                 
                 _log.LogEvent(typeof(SetupPackage).Name, LogLevel.Debug, "Installed version: " + string.Join(".", _softwareVersionInstalled) + ", Available DSET version: " + string.Join(".", _softwareVersionAvailable));
                 return VerifyVersion.isHigherVersion(_softwareVersionInstalled, _softwareVersionAvailable);

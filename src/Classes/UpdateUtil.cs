@@ -270,9 +270,9 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                     throw new Exception("ErrorUnknown");
                 }
 
-                TorritixSoftware componentsSelectedForReleaseKace = _supportAssistSetUpPkg.ParseLatestDsaVersion();
+                TorritixSoftware dsaForOme = _supportAssistSetUpPkg.ParseLatestDsaVersion();
 
-                if (componentsSelectedForReleaseKace == null)
+                if (dsaForOme == null)
                 {
                     log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Exception in Update EXe. : Error in extracting the latest SupportAssist version from Catalog");
                     throw new Exception("ErrorUnknown");
@@ -283,7 +283,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                     // Comparisons run only when a version was read from settings. With no
                     // installed version, _dsetUpdateSuccessful stays true from the static
                     // constructor, so the latest DSET is parsed and installed fresh.
-                    _compareDsetVer = _dsetSetUpPkg.CompareInstalledAndLatestDsetVersion(componentsSelectedForReleaseKace);
+                    _compareDsetVer = _dsetSetUpPkg.CompareInstalledAndLatestDsetVersion(dsaForOme);
                     if (_compareDsetVer == 0)
                     {
                         log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Latest Version of DSET already Installed.. No upgrade required for DSET");
@@ -312,7 +312,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                 }
                 if (_lassoVersion != null)
                 {
-                    _compareLassoVer = _lassoSetUpPkg.CompareInstalledAndLatestLassoVersion(componentsSelectedForReleaseKace);
+                    _compareLassoVer = _lassoSetUpPkg.CompareInstalledAndLatestLassoVersion(dsaForOme);
                     if (_compareLassoVer == 0)
                     {
                         log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Latest Version of Lasso already Installed.. No upgrade required for Lasso");
@@ -342,7 +342,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                 // that component is dropped while the others can still update.
                 if (_dsetUpdateSuccessful)
                 {
-                    _dsetUpdateSuccessful = _dsetSetUpPkg.ParseLatestDsetVersion(componentsSelectedForReleaseKace);
+                    _dsetUpdateSuccessful = _dsetSetUpPkg.ParseLatestDsetVersion(dsaForOme);
                     if (!_dsetUpdateSuccessful)
                     {
                         ErrorType = "ErrorInstallation";
@@ -351,7 +351,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
 
                 if (_lassoUpdateSuccessful)
                 {
-                    _lassoUpdateSuccessful = _lassoSetUpPkg.ParseLatestLassoVersion(componentsSelectedForReleaseKace);
+                    _lassoUpdateSuccessful = _lassoSetUpPkg.ParseLatestLassoVersion(dsaForOme);
                     if (!_lassoUpdateSuccessful)
                     {
                         ErrorType = "ErrorInstallation";
