@@ -76,7 +76,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Tests
             {
                 Logger.ReadFromRegistry = true;
                 Logger.GetInstance().LogEvent(typeof(RuleTests), LogLevel.Info, dropped);
-                Logger.GetInstance().LogEvent(typeof(RuleTests), LogLevel.ERROR, kept);
+                Logger.GetInstance().LogEvent(typeof(RuleTests), LogLevel.Error, kept);
                 Logger.ReadFromRegistry = false;
                 Logger.GetInstance().LogEvent(typeof(RuleTests), LogLevel.Debug, written);
             }

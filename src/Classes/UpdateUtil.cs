@@ -159,7 +159,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
             catch (Exception)
             {
                 // If Logger.GetInstance threw, log is still null here.
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Error while reading config file");
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Error while reading config file");
                 if (string.IsNullOrEmpty(DownloadUrl))
                 {
                     DownloadUrl = "https://ftp.vendor.example/serviceability";
@@ -184,11 +184,11 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
             {
                 if (DownloadCatalog())
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Catalog File Successfully Downloaded and Extracted");
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Catalog File Successfully Downloaded and Extracted");
                 }
                 else
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Exception in Update EXe. : Error Downloading Catalog File.\n Software components cannot be upgraded.");
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Exception in Update EXe. : Error Downloading Catalog File.\n Software components cannot be upgraded.");
                     throw new Exception("ErrorUnknown");
                 }
 
@@ -196,12 +196,12 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                 string version = Settings.GetInstance().Version;
                 if (string.IsNullOrEmpty(version))
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Exception in Update EXe. : SupportAssist Not Installed.\n Software components cannot be upgraded.");
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Exception in Update EXe. : SupportAssist Not Installed.\n Software components cannot be upgraded.");
                     throw new Exception("ErrorUnknown");
                 }
                 else
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "SupportAssist Version Installed : " + version);
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "SupportAssist Version Installed : " + version);
                     // Versions are stored as dot-separated strings and split into parts for the
                     // SetupPackage comparisons.
                     currentDSAVersion = version.Split('.');
@@ -210,19 +210,19 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                 version = Settings.GetInstance().DSETVersion;
                 if (!string.IsNullOrEmpty(version))
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Dset Version Installed : " + version);
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Dset Version Installed : " + version);
                     _dsetVersion = version.Split('.');
                 }
                 version = Settings.GetInstance().LassoVersion;
                 if (!string.IsNullOrEmpty(version))
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Lasso Version Installed : " + version);
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Lasso Version Installed : " + version);
                     _lassoVersion = version.Split('.');
                 }
                 _omeVersion = Settings.GetInstance().OMEVersion;
                 if (string.IsNullOrEmpty(_omeVersion))
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Exception in Update EXe. : OME is Not Installed.\n Software components cannot be upgraded.");
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Exception in Update EXe. : OME is Not Installed.\n Software components cannot be upgraded.");
                     throw new Exception("ErrorUnknown");
                 }
 
@@ -246,18 +246,18 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
 
                 if (status == 0)
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Latest Version of SupportAssist already Installed.. No upgrade required for DSA");
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Latest Version of SupportAssist already Installed.. No upgrade required for DSA");
                     _isDsaUpgrade = false;
                 }
                 else if (status < 0)
                 {
                     // _isDsaUpgrade and _stopService are left untouched here, so a newer installed
                     // SupportAssist is never replaced by the catalog build.
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "A higher version of DSA is Installed, downgrade needs to be prevented.");                    
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "A higher version of DSA is Installed, downgrade needs to be prevented.");                    
                 }
                 else
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "A higher version of DSA is available...Upgrade required for DSA");                    
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "A higher version of DSA is available...Upgrade required for DSA");                    
                     _isDsaUpgrade = true;
                     _stopService = true;
                 }
@@ -266,7 +266,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
 
                 if (!_supportAssistUpdateSuccessful)
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Exception in Update EXe. : Error in parsing the latest SupportAssist version from Catalog");
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Exception in Update EXe. : Error in parsing the latest SupportAssist version from Catalog");
                     throw new Exception("ErrorUnknown");
                 }
 
@@ -274,7 +274,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
 
                 if (dsaForOme == null)
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Exception in Update EXe. : Error in extracting the latest SupportAssist version from Catalog");
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Exception in Update EXe. : Error in extracting the latest SupportAssist version from Catalog");
                     throw new Exception("ErrorUnknown");
                 }
 
@@ -286,14 +286,14 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                     _compareDsetVer = _dsetSetUpPkg.CompareInstalledAndLatestDsetVersion(dsaForOme);
                     if (_compareDsetVer == 0)
                     {
-                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Latest Version of DSET already Installed.. No upgrade required for DSET");
+                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Latest Version of DSET already Installed.. No upgrade required for DSET");
                         // On this path the success flag doubles as the "work to do" flag. Setting
                         // it to false skips parsing, download and install for DSET.
                         _dsetUpdateSuccessful = false;
                     }
                     else if (_compareDsetVer < 0)
                     {
-                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "A higher version of DSET is Installed.. Uninstallation of DSET should happen before installation");
+                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "A higher version of DSET is Installed.. Uninstallation of DSET should happen before installation");
                         // A downgrade installs the catalog build only after uninstalling the newer
                         // one in InstallDset. The service must be stopped for that.
                         _isDsetDowngrade = true;
@@ -301,41 +301,41 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                     }
                     else
                     {
-                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "A higher version of DSET is available...Upgrade required for DSET");                        
+                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "A higher version of DSET is available...Upgrade required for DSET");                        
                         _isdsetUpgrade = true;
                         _stopService = true;
                     }
                 }
                 else
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Dset is not Installed...Latest version of Dset would be installed");
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Dset is not Installed...Latest version of Dset would be installed");
                 }
                 if (_lassoVersion != null)
                 {
                     _compareLassoVer = _lassoSetUpPkg.CompareInstalledAndLatestLassoVersion(dsaForOme);
                     if (_compareLassoVer == 0)
                     {
-                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Latest Version of Lasso already Installed.. No upgrade required for Lasso");
+                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Latest Version of Lasso already Installed.. No upgrade required for Lasso");
                         // As with DSET, clearing the flag here removes Lasso from the later parse,
                         // download and install steps.
                         _lassoUpdateSuccessful = false;
                     }
                     else if (_compareLassoVer < 0)
                     {
-                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "A higher version of Lasso is Installed.. Uninstallation of Lasso should happen before installation");
+                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "A higher version of Lasso is Installed.. Uninstallation of Lasso should happen before installation");
                         _isLassoDowngrade = true;
                         _stopService = true;
                     }
                     else
                     {
-                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "A higher version of Lasso is available...Upgrade required for Lasso");                        
+                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "A higher version of Lasso is available...Upgrade required for Lasso");                        
                         _isLassoUpgrade = true;
                         _stopService = true;
                     }
                 }
                 else
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Lasso is not Installed...Latest version of Lasso would be installed");
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Lasso is not Installed...Latest version of Lasso would be installed");
                 }
 
                 // Parse failures are not thrown. They set ErrorType and clear the flag, so only
@@ -360,34 +360,34 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
 
                 if (_isDsaUpgrade)
                 {
-                    log.LogEvent(typeof(SetupPackage).Name, LogLevel.DEBUG, "Parsing Latest Supported Version of SupportAssist");
+                    log.LogEvent(typeof(SetupPackage).Name, LogLevel.Debug, "Parsing Latest Supported Version of SupportAssist");
                     // Only SupportAssist treats an unsupported upgrade path as fatal. DSET and
                     // Lasso record the result and uninstall first in InstallDset and InstallLasso.
                     _isSupportedSAVersion = _supportAssistSetUpPkg.ParseLatestSupportedVersion();
                     if (!_isSupportedSAVersion)
                     {
-                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Exception in Update EXe. : Upgrade is not supported from the installed version to the latest version available.");
+                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Exception in Update EXe. : Upgrade is not supported from the installed version to the latest version available.");
                         throw new Exception("ErrorUpgrade");
                     }
                 }
 
                 if (_isdsetUpgrade)
                 {
-                    log.LogEvent(typeof(SetupPackage).Name, LogLevel.DEBUG, "Parsing Latest Supported Version of Dset");
+                    log.LogEvent(typeof(SetupPackage).Name, LogLevel.Debug, "Parsing Latest Supported Version of Dset");
                     _isSupportedDSETVersion = _dsetSetUpPkg.ParseLatestSupportedVersion();
                 }
                 if (_isLassoUpgrade)
                 {
-                    log.LogEvent(typeof(SetupPackage).Name, LogLevel.DEBUG, "Parsing Latest Supported Version of Lasso");
+                    log.LogEvent(typeof(SetupPackage).Name, LogLevel.Debug, "Parsing Latest Supported Version of Lasso");
                     _isSupportedLassoVersion = _lassoSetUpPkg.ParseLatestSupportedVersion();
                 }
             }
             catch (Exception ex)
             {                
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Some exception occured in  IsUpgradeIdentifed() method-" + ex.Message);
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Some exception occured in  IsUpgradeIdentifed() method-" + ex.Message);
                 if (_stopService)
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Starting PhomePlugin Windows Service");
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Starting PhomePlugin Windows Service");
                     if (_dataProvider == null)
                     {
                         _dataProvider = new DataProvider.DataProvider();
@@ -414,7 +414,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                 // service is therefore stopped only when some component will be replaced.
                 if (_stopService)
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Upgrade Identified...Stopping PhomePlugin Windows Service");
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Upgrade Identified...Stopping PhomePlugin Windows Service");
                     if (_dataProvider == null)
                     {
                         _dataProvider = new DataProvider.DataProvider();
@@ -430,16 +430,16 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                 {
                     try
                     {                    
-                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Starting PhomePlugin Windows Service");
+                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Starting PhomePlugin Windows Service");
                         _dataProvider.StartSupportAssistExecution();
                     }
                     catch (Exception ex)
                     {
-                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Error in Starting PhomePlugin Windows Service : " + ex.Message);
+                        log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Error in Starting PhomePlugin Windows Service : " + ex.Message);
                     }
                 }
                 
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Waiting for service to start......");
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Waiting for service to start......");
                 // The fixed twelve-second pause gives the restarted or still-running service time
                 // to come up before the component threads start and the collection status is
                 // changed through the data provider.
@@ -493,12 +493,12 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                     
                 }
                 
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.DEBUG, "All went well in ExecuteUpdate()... Returning true");
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Debug, "All went well in ExecuteUpdate()... Returning true");
                 return true;
             }
             catch (Exception ex)
             {
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Some exception occured in  ExecuteUpdate() method-" + ex.Message);
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Some exception occured in  ExecuteUpdate() method-" + ex.Message);
                 throw ex;
             }
             finally
@@ -510,7 +510,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
 
                 if (_stopService)
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Starting PhomePlugin Windows Service");                    
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Starting PhomePlugin Windows Service");                    
                     _dataProvider.StartSupportAssistExecution();
                 }
 
@@ -534,13 +534,13 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
             // step overwrites it, so a false value stops the chain at that step.
             if (_supportAssistUpdateSuccessful)
             {
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Download Start SupportAssist.");
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Download Start SupportAssist.");
                 WebExceptionStatus supportAssistDownloadStatus = _supportAssistSetUpPkg.DownloadLatestSoftware();
                 _supportAssistUpdateSuccessful = (supportAssistDownloadStatus == WebExceptionStatus.Success);
                 if (_supportAssistUpdateSuccessful)
                 {
-                    log.LogEvent(typeof(UpdateUtil), LogLevel.INFO, "DSA Download Successful.");
-                    log.LogEvent(typeof(UpdateUtil), LogLevel.INFO, "Validating Checksum...");                    
+                    log.LogEvent(typeof(UpdateUtil), LogLevel.Info, "DSA Download Successful.");
+                    log.LogEvent(typeof(UpdateUtil), LogLevel.Info, "Validating Checksum...");                    
 
                     // The install runs only after both the download and the checksum pass. A
                     // failed check sets ErrorType to ErrorInstallation, while a failed download
@@ -548,18 +548,18 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                     _supportAssistUpdateSuccessful = _supportAssistSetUpPkg.CompareChecksum();
                     if (_supportAssistUpdateSuccessful)
                     {
-                        log.LogEvent(typeof(UpdateUtil), LogLevel.INFO, "DSA Download Checksum passed.");
+                        log.LogEvent(typeof(UpdateUtil), LogLevel.Info, "DSA Download Checksum passed.");
                         InstallSoftwareComponents(InstallingComponent.Dsa);
                     }
                     else
                     {
-                        log.LogEvent(typeof(UpdateUtil), LogLevel.ERROR, "DSA Download Checksum failed.");
+                        log.LogEvent(typeof(UpdateUtil), LogLevel.Error, "DSA Download Checksum failed.");
                         ErrorType = "ErrorInstallation";
                     }
                 }
                 else
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Some error in Downloading DSA");
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Some error in Downloading DSA");
                     ErrorType = "ErrorDownload";
                 }
             }
@@ -574,30 +574,30 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
             // ErrorType without a lock, and the main thread reads them only after Join.
             if (_dsetUpdateSuccessful)
             {
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Download Start DSET.");
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Download Start DSET.");
                 WebExceptionStatus dsetDownloadStatus = _dsetSetUpPkg.DownloadLatestSoftware();
                 _dsetUpdateSuccessful = (dsetDownloadStatus == WebExceptionStatus.Success);
                 if (_dsetUpdateSuccessful)
                 {
-                    log.LogEvent(typeof(UpdateUtil), LogLevel.INFO, "DSET Download Successful.");
-                    log.LogEvent(typeof(UpdateUtil), LogLevel.INFO, "Validating Checksum of Dset download....");
+                    log.LogEvent(typeof(UpdateUtil), LogLevel.Info, "DSET Download Successful.");
+                    log.LogEvent(typeof(UpdateUtil), LogLevel.Info, "Validating Checksum of Dset download....");
 
                     _dsetUpdateSuccessful = _dsetSetUpPkg.CompareChecksum();
                     if (_dsetUpdateSuccessful)
                     {
-                        log.LogEvent(typeof(UpdateUtil), LogLevel.INFO, "DSET Download Checksum passed.");
-                        log.LogEvent(typeof(UpdateUtil), LogLevel.INFO, "Installing Dset.....");
+                        log.LogEvent(typeof(UpdateUtil), LogLevel.Info, "DSET Download Checksum passed.");
+                        log.LogEvent(typeof(UpdateUtil), LogLevel.Info, "Installing Dset.....");
                         InstallSoftwareComponents(InstallingComponent.Dset);
                     }
                     else
                     {
-                        log.LogEvent(typeof(UpdateUtil), LogLevel.ERROR, "DSET Download Checksum failed.");
+                        log.LogEvent(typeof(UpdateUtil), LogLevel.Error, "DSET Download Checksum failed.");
                         ErrorType = "ErrorInstallation";
                     }
                 }
                 else
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Some errorr in Downloading DSET");
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Some errorr in Downloading DSET");
                     ErrorType = "ErrorDownload";
             	}
             }
@@ -612,31 +612,31 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
             // whichever thread wrote it last.
             if (_lassoUpdateSuccessful)
             {
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Download Start Lasso.");
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Download Start Lasso.");
                 var lassoDownloadStatus = _lassoSetUpPkg.DownloadLatestSoftware();
                 _lassoUpdateSuccessful = (lassoDownloadStatus == WebExceptionStatus.Success);
                 if (_lassoUpdateSuccessful)
                 {
-                    log.LogEvent(typeof(UpdateUtil), LogLevel.INFO, "Lasso Download Successful.");
-                    log.LogEvent(typeof(UpdateUtil), LogLevel.INFO, "Validating Checksum of Dset download....");
+                    log.LogEvent(typeof(UpdateUtil), LogLevel.Info, "Lasso Download Successful.");
+                    log.LogEvent(typeof(UpdateUtil), LogLevel.Info, "Validating Checksum of Dset download....");
 
                     _lassoUpdateSuccessful = _lassoSetUpPkg.CompareChecksum();
                     if (_lassoUpdateSuccessful)
                     {
-                        log.LogEvent(typeof(UpdateUtil), LogLevel.INFO, "Lasso Download Checksum passed.");
-                        log.LogEvent(typeof(UpdateUtil), LogLevel.INFO, "Installing Lasso.....");
+                        log.LogEvent(typeof(UpdateUtil), LogLevel.Info, "Lasso Download Checksum passed.");
+                        log.LogEvent(typeof(UpdateUtil), LogLevel.Info, "Installing Lasso.....");
                         InstallSoftwareComponents(InstallingComponent.Lasso);
                     }
                     else
                     {
                         ErrorType = "ErrorInstallation";
-                        log.LogEvent(typeof(UpdateUtil), LogLevel.ERROR, "Lasso Download Checksum failed.");
+                        log.LogEvent(typeof(UpdateUtil), LogLevel.Error, "Lasso Download Checksum failed.");
                     }
                 }
                 else
                 {
                     ErrorType = "ErrorDownload";
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Some errorr in Downloading Lasso");
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Some errorr in Downloading Lasso");
                 }
             }
         }
@@ -681,7 +681,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
         /// </summary>
         private static void InstallSupportAssist()
         {
-            log.LogEvent(typeof(SetupPackage).Name, LogLevel.DEBUG, "Starting DSA Installation");
+            log.LogEvent(typeof(SetupPackage).Name, LogLevel.Debug, "Starting DSA Installation");
             var parameters = new StringBuilder();
             // The arguments go to the downloaded bootstrapper exe, not to msiexec. /s runs it
             // silently and /v passes "/qn" through to the inner installer.
@@ -691,12 +691,12 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
             _supportAssistUpdateSuccessful = (ret == 0);
             if (_supportAssistUpdateSuccessful)
             {
-                log.LogEvent(typeof(UpdateUtil), LogLevel.INFO, "DSA Installation Done.");                
+                log.LogEvent(typeof(UpdateUtil), LogLevel.Info, "DSA Installation Done.");                
             }
             else
             {
                 ErrorType = "ErrorInstallation";
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Error in Installing DSA. Error Code : " + ret);
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Error in Installing DSA. Error Code : " + ret);
             }
         }
 
@@ -711,7 +711,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
             // installed Lasso first. A normal supported upgrade installs over it.
             if (_isLassoUpgrade && !_isSupportedLassoVersion)
             {
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.DEBUG, "Trying to uninstall Lasso since installed Lasso version is not supported for upgrade to latest version avaialble");
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Debug, "Trying to uninstall Lasso since installed Lasso version is not supported for upgrade to latest version avaialble");
                 uninstallStatus = UninstallLasso();
             }
 
@@ -723,7 +723,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
             // -1 from a caught exception, skips the install.
             if (uninstallStatus == 0)
             {
-                log.LogEvent(typeof(SetupPackage).Name, LogLevel.DEBUG, "Starting Lasso Installation");
+                log.LogEvent(typeof(SetupPackage).Name, LogLevel.Debug, "Starting Lasso Installation");
                 var parameters = new StringBuilder();
                 // Lasso is an .msi, so the command line is built as msiexec arguments: /i with the
                 // full downloaded path, then /qn for no UI.
@@ -734,18 +734,18 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                 _lassoUpdateSuccessful = (ret == 0);
                 if (_lassoUpdateSuccessful)
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Lasso Installation Done.");                    
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Lasso Installation Done.");                    
                 }
                 else
                 {
                     ErrorType = "ErrorInstallation";
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Error in Installing Lasso. Error Code : " + ret);
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Error in Installing Lasso. Error Code : " + ret);
                 }
             }
             else
             {
                 ErrorType = "ErrorInstallation";
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Error in Installing Lasso. Error Code : " + uninstallStatus);
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Error in Installing Lasso. Error Code : " + uninstallStatus);
             }
 
         }
@@ -767,7 +767,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                 }
                 else
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.DEBUG, "Trying to uninstall DSET since installed DSET version is not supported for upgrade to latest version avaialble");
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Debug, "Trying to uninstall DSET since installed DSET version is not supported for upgrade to latest version avaialble");
                     uninstallStatus = UninstallDset();
                 }
             }
@@ -780,7 +780,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                 
             if (uninstallStatus == 0)
             {                
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.DEBUG, "Starting Dset Installation");
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Debug, "Starting Dset Installation");
                 var parameters = new StringBuilder();
                 // The leading space keeps these arguments apart from whatever InstallSoftware puts
                 // in front of them. INSTALL=collector is passed as an installer property.
@@ -789,18 +789,18 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                 _dsetUpdateSuccessful = (ret == 0);
                 if (_dsetUpdateSuccessful)
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Dset Installation Done.");                                   
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Dset Installation Done.");                                   
                 }
                 else
                 {
                     ErrorType = "ErrorInstallation";
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Error in Installing Dset. Error Code : " + ret);
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Error in Installing Dset. Error Code : " + ret);
                 }
             }
             else
             {
                 ErrorType = "ErrorInstallation";
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Error in uninstalling DSET. Error Code : " + uninstallStatus);
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Error in uninstalling DSET. Error Code : " + uninstallStatus);
             }
         } 
 
@@ -816,14 +816,14 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                 // value counts as success.
                 if (ret == 1 || ret == 2)
                 {
-                    log.LogEvent(typeof(SetupPackage).Name, LogLevel.ERROR, "Error while downloading the catalog file.. Installation cannot continue");
+                    log.LogEvent(typeof(SetupPackage).Name, LogLevel.Error, "Error while downloading the catalog file.. Installation cannot continue");
                     return false;
                 }
                 return true;
             }
             catch (Exception ex)
             {
-                log.LogEvent(typeof(SetupPackage).Name, LogLevel.ERROR, "Error while downloading and Extracting the catalog file.. " + ex.ToString());
+                log.LogEvent(typeof(SetupPackage).Name, LogLevel.Error, "Error while downloading and Extracting the catalog file.. " + ex.ToString());
                 return false;
             }
         }
@@ -844,10 +844,10 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                 }
                 catch (Exception e)
                 {
-                    log.LogEvent(typeof(SetupPackage).Name, LogLevel.ERROR, e.ToString());
+                    log.LogEvent(typeof(SetupPackage).Name, LogLevel.Error, e.ToString());
                 }
             }
-            log.LogEvent(typeof(UpdateUtil).Name, LogLevel.DEBUG, "DownloadPath=" + DownloadPath);
+            log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Debug, "DownloadPath=" + DownloadPath);
         }
        
         private static int DownloadExtractCatalogFile()
@@ -896,16 +896,16 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                     }
                     catch (Exception ex)
                     {
-                        log.LogEvent(typeof(SetupPackage).Name, LogLevel.ERROR, ex.Message);
+                        log.LogEvent(typeof(SetupPackage).Name, LogLevel.Error, ex.Message);
                     }
                 }
                 // This message is logged even when the folder was missing or inner errors were
                 // caught above.
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Temporary Download Directory successfully deleted");
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Temporary Download Directory successfully deleted");
             }
             catch (Exception e)
             {
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Temporary Download Directory could not be deleted : " + e.Message);
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Temporary Download Directory could not be deleted : " + e.Message);
             }
         }
 
@@ -933,7 +933,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
             }
             catch (Exception ex)
             {
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Some error occured while copyin AutoUpdate log file to base location : " + ex.Message);
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Some error occured while copyin AutoUpdate log file to base location : " + ex.Message);
             }
         }
 
@@ -962,15 +962,15 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                 // returns 0, which lets the install proceed without an uninstall.
                 if (windowsInstallerVersion.Equals(WinInstallerVer))
                 {
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Trying to uninstall DSET for windows installer"+ windowsInstallerVersion);
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Trying to uninstall DSET for windows installer"+ windowsInstallerVersion);
                     uninstallStatus=UninstallDset();
-                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.INFO, "Dset uninstallation Done.");
+                    log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "Dset uninstallation Done.");
                 }
             }
             catch (Exception ex)
             {
                 uninstallStatus=-1;
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Exception while reading the Windows Installer version: " + ex.Message);                
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Exception while reading the Windows Installer version: " + ex.Message);                
             }
             return uninstallStatus;
         }
@@ -1008,7 +1008,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
             catch (Exception ex)
             {
                 uninstallStatus = -1;
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Uninstallation of DSET could not happen due to error: " + ex.Message);
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Uninstallation of DSET could not happen due to error: " + ex.Message);
             }
             return uninstallStatus;
         }
@@ -1043,7 +1043,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
             catch (Exception ex)
             {
                 uninstallStatus = -1;
-                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.ERROR, "Uninstallation of Lasso could not happen due to error: " + ex.Message);
+                log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Error, "Uninstallation of Lasso could not happen due to error: " + ex.Message);
             }
             return uninstallStatus;
         }

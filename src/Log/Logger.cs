@@ -6,16 +6,13 @@ using Torritix.Services.PHome.Setting;
 namespace Torritix.Services.PHome.Log
 {
     /// <summary>
-    /// Levels of a log event. The capitalised names are the same three levels.
+    /// Levels of a log event.
     /// </summary>
     public enum LogLevel
     {
         Debug,
         Info,
-        Error,
-        DEBUG = Debug,
-        INFO = Info,
-        ERROR = Error
+        Error
     }
 
     /// <summary>
