@@ -29,9 +29,9 @@ namespace Torritix.Services.PHome.AutoUpdate.Tests
             DataProvider.DataProvider provider = new DataProvider.DataProvider();
             using (new FileServer(18731))
             {
-                Assert.True(provider.CheckDirectInternetConnectivty());
+                Assert.True(provider.CheckDirectInternetConnectivity());
             }
-            Assert.False(provider.CheckDirectInternetConnectivty());
+            Assert.False(provider.CheckDirectInternetConnectivity());
         }
 
         [Fact]

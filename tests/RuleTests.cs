@@ -117,7 +117,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Tests
             }
             provider.StopSupportAssistExecution();
             Assert.False(provider.GetAutoupdateEnableStatus());
-            Assert.False(provider.ChecknternetConnectivityWithProxy());
+            Assert.False(provider.CheckInternetConnectivityWithProxy());
         }
     }
 }

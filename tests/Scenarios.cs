@@ -39,8 +39,8 @@ namespace Torritix.Services.PHome.AutoUpdate.Tests
         public static string Connect()
         {
             DataProvider.DataProvider provider = new DataProvider.DataProvider();
-            bool direct = provider.CheckDirectInternetConnectivty();
-            bool proxy = provider.ChecknternetConnectivityWithProxy();
+            bool direct = provider.CheckDirectInternetConnectivity();
+            bool proxy = provider.CheckInternetConnectivityWithProxy();
             WebProxy defaultProxy = WebRequest.DefaultWebProxy as WebProxy;
             return direct + " " + proxy + " " + (defaultProxy == null ? null : defaultProxy.Address);
         }

@@ -79,7 +79,7 @@ namespace Torritix.Services.PHome.DataProvider
         /// <summary>
         /// true when the server of DownloadURL answers a request sent with no proxy.
         /// </summary>
-        public bool CheckDirectInternetConnectivty()
+        public bool CheckDirectInternetConnectivity()
         {
             return Reaches(null);
         }
@@ -88,7 +88,7 @@ namespace Torritix.Services.PHome.DataProvider
         /// Tries DownloadURL through the service's proxy; on success that proxy becomes the
         /// default for the downloads that follow.
         /// </summary>
-        public bool ChecknternetConnectivityWithProxy()
+        public bool CheckInternetConnectivityWithProxy()
         {
             string address = Send("GetProxyAddress", "GET");
             if (string.IsNullOrEmpty(address))

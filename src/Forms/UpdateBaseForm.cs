@@ -52,11 +52,11 @@ namespace Torritix.Services.PHome.AutoUpdate.Forms
 
                 // Direct access is tried first. The proxy is tested only as a fallback, and the
                 // update goes ahead if either one succeeds.
-                if (!dataProvider.CheckDirectInternetConnectivty())
+                if (!dataProvider.CheckDirectInternetConnectivity())
                 {
                     log.LogEvent(GetType().Name, LogLevel.Info, "Direct Connectivity Failed.. Testing Connectivity with Proxy");
 
-                    if (!dataProvider.ChecknternetConnectivityWithProxy())
+                    if (!dataProvider.CheckInternetConnectivityWithProxy())
                     {
                         log.LogEvent(GetType().Name, LogLevel.Error, "Test Connectivity with Proxy failed.. Exiting Update Exe");
                         // The exception message becomes the key passed to ErrorDialogForm in the
