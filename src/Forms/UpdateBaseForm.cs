@@ -68,10 +68,10 @@ namespace Torritix.Services.PHome.AutoUpdate.Forms
 
                 // Both flags are read once and reused after the update, so the success dialog
                 // appears only when the user was asked to confirm.
-                bool IsUpgradeIdentified = UpdateUtil.IsUpgradeIdentified();
+                bool isUpgradeIdentified = UpdateUtil.IsUpgradeIdentified();
                 bool enableStatus=dataProvider.GetAutoupdateEnableStatus();
 
-                if (IsUpgradeIdentified && !enableStatus)
+                if (isUpgradeIdentified && !enableStatus)
                 {
                     //Show Confirmation pop up before upgrading.
                     if (ShowModalPopup(new ConfirmationForm()) == DialogResult.Cancel)
@@ -107,7 +107,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Forms
                             log.LogEvent(typeof(UpdateBaseForm).Name, LogLevel.Info, "ExecuteUpdate() returned True");
 
                             //If UpdateUtil.ErrorType is empty then Display Success Pop-up
-                            if (IsUpgradeIdentified && !enableStatus)
+                            if (isUpgradeIdentified && !enableStatus)
                             {
                                 ShowModalPopup(new SuccessDialogForm());
                             }
