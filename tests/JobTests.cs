@@ -52,7 +52,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Tests
         }
 
         [Theory]
-        [InlineData("1.0.0.0", "1.0.0.0", "2.0.0.0", "_stopService _isDsaUpgrade _isdsetUpgrade _dsetUpdateSuccessful")]
+        [InlineData("1.0.0.0", "1.0.0.0", "2.0.0.0", "_stopService _isDsaUpgrade _isDsetUpgrade _dsetUpdateSuccessful")]
         [InlineData("2.0.0.0", "3.0.0.0", null, "_stopService _isDsetDowngrade _dsetUpdateSuccessful _lassoUpdateSuccessful")]
         public void IdentifiesWhatEachComponentNeeds(string supportAssist, string dset, string lasso, string decisions)
         {

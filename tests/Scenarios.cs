@@ -11,7 +11,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Tests
     /// </summary>
     public static class Scenarios
     {
-        private static readonly string[] Decisions = { "_stopService", "_isDsaUpgrade", "_isdsetUpgrade", "_isDsetDowngrade", "_dsetUpdateSuccessful", "_isLassoUpgrade", "_isLassoDowngrade", "_lassoUpdateSuccessful" };
+        private static readonly string[] Decisions = { "_stopService", "_isDsaUpgrade", "_isDsetUpgrade", "_isDsetDowngrade", "_dsetUpdateSuccessful", "_isLassoUpgrade", "_isLassoDowngrade", "_lassoUpdateSuccessful" };
 
         /// <returns>The decisions that IsUpgradeIdentified leaves set, or the message of its exception</returns>
         public static string Identify()

@@ -100,7 +100,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
 
         private static bool _isLassoUpgrade;
 
-        private static bool _isdsetUpgrade;
+        private static bool _isDsetUpgrade;
 
         private static bool _isDsaUpgrade;
 
@@ -302,7 +302,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                     else
                     {
                         log.LogEvent(typeof(UpdateUtil).Name, LogLevel.Info, "A higher version of DSET is available...Upgrade required for DSET");                        
-                        _isdsetUpgrade = true;
+                        _isDsetUpgrade = true;
                         _stopService = true;
                     }
                 }
@@ -371,7 +371,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                     }
                 }
 
-                if (_isdsetUpgrade)
+                if (_isDsetUpgrade)
                 {
                     log.LogEvent(typeof(SetupPackage).Name, LogLevel.Debug, "Parsing Latest Supported Version of Dset");
                     _isSupportedDSETVersion = _dsetSetUpPkg.ParseLatestSupportedVersion();
@@ -756,7 +756,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
         private static void InstallDset()
         {
             int uninstallStatus = 0;
-            if (_isdsetUpgrade)
+            if (_isDsetUpgrade)
             {
                 // A supported DSET upgrade still uninstalls first, but only on the one Windows
                 // Installer version that HandleDSETUpgrade checks for. On other versions it
