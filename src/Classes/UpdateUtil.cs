@@ -911,7 +911,6 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
 
         public static void CopyLogFiletoBaseLocation()
         {
-            string downLoadDir = DownloadPath;
             var logSettings = Settings.GetInstance().LogDir;            
             try
             {
@@ -924,7 +923,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                         // Existing copies in the log directory are overwritten.
                         if (file.Name.StartsWith("AutoUpdate-log-file"))
                         {
-                            string sourceFileName = Path.Combine(downLoadDir, file.Name);
+                            string sourceFileName = Path.Combine(DownloadPath, file.Name);
                             string destinationFileName = Path.Combine(logSettings, file.Name);
                             File.Copy(sourceFileName, destinationFileName, true);                            
                         }
@@ -978,7 +977,6 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
         private static int UninstallDset()
         {            
             string systemDir = Environment.SystemDirectory;            
-            string unInstallerFilename = InstallerFileName;
             string unInstallParameters = "";
             int uninstallStatus = 0;
             string dsetUninstallKey = null;
@@ -1003,7 +1001,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                 }
                 // If no subkey matched, the key stays null and msiexec receives "/X  /qn".
                 unInstallParameters = "/X " + dsetUninstallKey + " /qn";
-                uninstallStatus = _dsetSetUpPkg.LaunchProcess(systemDir, unInstallerFilename, unInstallParameters);
+                uninstallStatus = _dsetSetUpPkg.LaunchProcess(systemDir, InstallerFileName, unInstallParameters);
             }
             catch (Exception ex)
             {
@@ -1016,7 +1014,6 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
         private static int UninstallLasso()
         {
             string systemDir = Environment.SystemDirectory;
-            string unInstallerFilename = InstallerFileName;
             string unInstallParameters = "";
             int uninstallStatus = 0;
             string lassoUninstallKey = null;
@@ -1038,7 +1035,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
                     }
                 }
                 unInstallParameters = "/X " + lassoUninstallKey + " /qn";
-                uninstallStatus = _dsetSetUpPkg.LaunchProcess(systemDir, unInstallerFilename, unInstallParameters);
+                uninstallStatus = _dsetSetUpPkg.LaunchProcess(systemDir, InstallerFileName, unInstallParameters);
             }
             catch (Exception ex)
             {
