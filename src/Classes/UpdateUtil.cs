@@ -1086,7 +1086,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Classes
             Dsa
         }
 
-        #region Invocation by UpdaterUtil
+        #region Version comparison results
 
         /// <summary>
         /// Result of comparing installed and latest DSET versions
