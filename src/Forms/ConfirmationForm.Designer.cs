@@ -59,16 +59,14 @@ namespace Torritix.Services.PHome.AutoUpdate.Forms
             {
                 if (this.lblInfo4.Text.Contains("###"))
                 {
-                    string text = this.lblInfo4.Text;
-                    string[] tempArray = text.Split(new String[] { "###" }, StringSplitOptions.None);                    
+                    string[] tempArray = this.lblInfo4.Text.Split(new String[] { "###" }, StringSplitOptions.None);                    
                     this.lblInfo4.Text = tempArray[0];
                     this.lblInfo6.Text = tempArray[1];
                     SetUpdateIcon(this.lblInfo4);
                 }
                 else if (this.lblInfo5.Text.Contains("###"))
                 {
-                    string text = this.lblInfo5.Text;
-                    string[] tempArray = text.Split(new String[] { "###" }, StringSplitOptions.None);
+                    string[] tempArray = this.lblInfo5.Text.Split(new String[] { "###" }, StringSplitOptions.None);
                     this.lblInfo5.Text = tempArray[0];
                     this.lblInfo6.Text = tempArray[1];
                     SetUpdateIcon(this.lblInfo5);
