@@ -72,7 +72,7 @@ namespace Torritix.Services.PHome.AutoUpdate.Forms
             {
                 if (control != null)
                 {
-                    PhDialogLabel lbl = control is PhDialogLabel ? control as PhDialogLabel : null;
+                    PhDialogLabel lbl = control as PhDialogLabel;
                     if (lbl != null)
                     {
                         // Only the first label in pnlContent's control order holding a marker is
@@ -107,19 +107,19 @@ namespace Torritix.Services.PHome.AutoUpdate.Forms
         private void SetProxyLink(PhDialogLabel lbl)
         {
             SizeF sizeLbl = new SizeF();
-            SizeF sizeLegacyProxyLink = new SizeF();
+            SizeF sizeProxyLink = new SizeF();
             using (Graphics g = this.CreateGraphics())
             {
                 // Both measurements wrap at 495 pixels, so longer text gives a width of at most
                 // 495.
                 sizeLbl = g.MeasureString(lbl.Text, lbl.Font, 495);
-                sizeLegacyProxyLink = g.MeasureString(linkLblProxySettings.Text, linkLblProxySettings.Font, 495);
+                sizeProxyLink = g.MeasureString(linkLblProxySettings.Text, linkLblProxySettings.Font, 495);
             }
             this.linkLblProxySettings.Visible = this.lblInfo6.Visible = true;
             // The link starts where the measured label text ends on the same line, and lblInfo6
             // follows the link, so the sentence reads as one line.
             linkLblProxySettings.Location = new Point((lbl.Location.X + Convert.ToInt32(sizeLbl.Width)), lbl.Location.Y);
-            lblInfo6.Location = new Point((this.linkLblProxySettings.Location.X + Convert.ToInt32(sizeLegacyProxyLink.Width)), this.linkLblProxySettings.Location.Y);
+            lblInfo6.Location = new Point((this.linkLblProxySettings.Location.X + Convert.ToInt32(sizeProxyLink.Width)), this.linkLblProxySettings.Location.Y);
         }
 
         private void SetUpdateIcon(PhDialogLabel lbl)
